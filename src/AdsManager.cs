@@ -146,6 +146,7 @@ public class AdsManager : MonoBehaviour
   }
 
 	void updateBalance(double amount, string currencyName) {
+		PlayerPrefs.SetFloat(currencyName, PlayerPrefs.GetFloat(currencyName) + (float)amount);
 	}
 
 	public void ShowAppLovinIncentivizedAd() {

@@ -84,6 +84,15 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return key == heldKey; }
     }
 
+    public static class PlayerPrefs
+    {
+        static readonly Dictionary<string, float> values = new Dictionary<string, float>();
+
+        public static float GetFloat(string key) { return values.TryGetValue(key, out float value) ? value : 0; }
+
+        public static void SetFloat(string key, float value) { values[key] = value; Debug.Log(key + ": " + value); }
+    }
+
     public static class Application
     {
         public static readonly string[] levels = { "Menu" };

@@ -79,6 +79,14 @@ public class JobsTest
     }
 
     [Fact]
+    public void WatchedVideoAddsReward()
+    {
+        float coins = PlayerPrefs.GetFloat("coins");
+        ads.ShowAppLovinIncentivizedAd();
+        Assert.Equal(coins + 10, PlayerPrefs.GetFloat("coins"));
+    }
+
+    [Fact]
     public void BackReturnsToFirstScene()
     {
         Application.loadedLevelName = "Level";

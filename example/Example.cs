@@ -15,6 +15,7 @@ static class Example
         while ((line = Console.ReadLine()) != null)
         {
             string[] words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            Input.lastKey = Input.heldKey;
             Input.heldKey = KeyCode.None;
             if (words.Length == 1)
                 Enum.TryParse(words[0], out Input.heldKey);

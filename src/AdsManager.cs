@@ -92,6 +92,7 @@ public class AdsManager : MonoBehaviour
             DontDestroyOnLoad(gameObject);
         }else if (instance != this) {
             Destroy(gameObject);
+            return;
         }
 
 

@@ -6,7 +6,7 @@ public class GameManager : MonoBehaviour {
 
 	void Update(){
 		// Android's back button also reports as Escape.
-		if (Input.GetKey (KeyCode.Escape) == true) {
+		if (Input.GetKeyDown (KeyCode.Escape) == true) {
 			// Loads the first scene in Build Settings.
 			Application.LoadLevel(0);
 

@@ -40,7 +40,8 @@ namespace UnityEngine
             component.gameObject = this;
             components.Add(component);
             Call(component, "Awake", null);
-            Call(component, "OnEnable", null);
+            if (scene.Contains(this))
+                Call(component, "OnEnable", null);
             return component;
         }
 
@@ -78,10 +79,10 @@ namespace UnityEngine
 
     public static class Input
     {
-        // The key that the host holds down during the current frame.
-        public static KeyCode heldKey;
+        // The key that the host holds down during the current frame, and during the one before.
+        public static KeyCode heldKey, lastKey;
 
-        public static bool GetKey(KeyCode key) { return key == heldKey; }
+        public static bool GetKeyDown(KeyCode key) { return key == heldKey && key != lastKey; }
     }
 
     public static class PlayerPrefs

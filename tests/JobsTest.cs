@@ -27,12 +27,14 @@ public class JobsTest
     [Fact]
     public void StartUp()
     {
-        new GameObject("Ads").AddComponent<AdsManager>();
-        Assert.Same(ads, AdsManager.instance);
-        Assert.Equal(new[] { ads.gameObject, game }, GameObject.scene);
         Assert.True(Banner.IsOnScreen);
         Assert.True(GoogleMobileAd.IsInterstitialReady);
         Assert.True(ads.isRewardAdReady);
+        GoogleMobileAd.IsInterstitialReady = false;
+        new GameObject("Ads").AddComponent<AdsManager>();
+        Assert.Same(ads, AdsManager.instance);
+        Assert.Equal(new[] { ads.gameObject, game }, GameObject.scene);
+        Assert.False(GoogleMobileAd.IsInterstitialReady);
     }
 
     [Fact]
